@@ -1,0 +1,6 @@
+internal class be
+{
+    public be()
+    {
+    }
+}
