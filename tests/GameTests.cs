@@ -51,6 +51,19 @@ public class GameTests
 	}
 
 	[Fact]
+	public void CountdownGoesASecondAStepThenTheRaceStarts()
+	{
+		Play("load Level1", "wait 1");
+		Assert.Equal("2", Text("countdown"));
+		Command("wait 1");
+		Assert.Equal("1", Text("countdown"));
+		Command("wait 1");
+		Assert.Equal(("GO!", 0), (Text("countdown"), GetInt("race")));
+		Command("wait 1");
+		Assert.Equal((1, null), (GetInt("race"), Find("countdown")));
+	}
+
+	[Fact]
 	public void DrivingButtonsHoldTheirPrefsUntilReleasedAndATouchOnNothingChangesNothing()
 	{
 		Play("load Level1", "touch race Began");

@@ -37,6 +37,7 @@ public class touchrace : MonoBehaviour {
 		PlayerPrefs.SetInt ("Gear",0);
 		PlayerPrefs.SetInt ("WrongGearDecreaseSpeed",0);
 		PlayerPrefs.SetInt("wheeling",0);
+		InvokeRepeating("loopy", 1, 1);
 	}
 	void loopy()
 	{		
