@@ -45,7 +45,9 @@ public class GameTests
 		Assert.Equal(new[] { "vehicle3" }, Shown("bike"));
 		Play("pref Vehicle 5", "load Level1");
 		Find("Camera").GetComponent<followhorse>().targetsArray = new[] { Find("car"), Find("hurdle") };
-		Command("wait 2");
+		Command("wait 1.1");
+		Assert.Equal("Destor", Text("brief"));
+		Command("wait 1");
 		Assert.Equal("Destory your enemy named  :  hurdle", Text("brief"));
 		Assert.Empty(Shown("bike"));
 	}

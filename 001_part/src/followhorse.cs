@@ -176,6 +176,7 @@ brief="Destory your enemy named  :  "+target.name;
 count = -1;
 breff.text ="";
 
+CancelInvoke();
 InvokeRepeating("printBrief", 1 , 0.02f);
 }
 }
