@@ -37,9 +37,9 @@ public class touchrace : MonoBehaviour {
 		PlayerPrefs.SetInt ("Gear",0);
 		PlayerPrefs.SetInt ("WrongGearDecreaseSpeed",0);
 		PlayerPrefs.SetInt("wheeling",0);
-		InvokeRepeating("loopy", 1, 1);
+		InvokeRepeating("countDown", 1, 1);
 	}
-	void loopy()
+	void countDown()
 	{		
 		_count--;
 		if(_count>0){
@@ -162,13 +162,13 @@ public class touchrace : MonoBehaviour {
 					{
 						Time.timeScale=1;
 						pauseDialog.animation.Play();
-						StartCoroutine ("waitt");
+						StartCoroutine ("resumeGame");
 						pauseDialog.GetChild(0).GetComponent<SpriteRenderer>().color=new Color(1,1,1,1f);
 					}
 					if(hit.collider.transform == pauseDialog.GetChild(1))
 					{
 						Time.timeScale=1;
-						StartCoroutine ("waittt");				
+						StartCoroutine ("restartLevel");				
 						pauseDialog.animation.Play();
 						pauseDialog.GetChild(1).GetComponent<SpriteRenderer>().color=new Color(1,1,1,1f);
 					}
@@ -176,7 +176,7 @@ public class touchrace : MonoBehaviour {
 					{
 						pauseDialog.animation.Play();
 						Time.timeScale=1;
-						StartCoroutine ("waitttt");				
+						StartCoroutine ("loadMenu");				
 						pauseDialog.GetChild(2).GetComponent<SpriteRenderer>().color=new Color(1,1,1,1f);
 					}
 					if(hit.collider.transform == chance.GetChild(0))//play
@@ -214,7 +214,7 @@ public class touchrace : MonoBehaviour {
 		}
 	}
 	
-	IEnumerator waitt()
+	IEnumerator resumeGame()
 	{
 		yield return new WaitForSeconds(1);
 		AudioListener.pause=false;  
@@ -224,12 +224,12 @@ public class touchrace : MonoBehaviour {
 		IH1.SetActive(false);
 		StopCoroutine("waitt_RE");			
 	}
-	IEnumerator waitttt()
+	IEnumerator loadMenu()
 	{
 		yield return new WaitForSeconds(1);
 		Application.LoadLevel("Vehicle Selection");			
 	}
-	IEnumerator waittt()
+	IEnumerator restartLevel()
 	{
 		yield return new WaitForSeconds(1);
 		Application.LoadLevel(Application.loadedLevel);			
