@@ -1,6 +1,3 @@
 internal class be
 {
-    public be()
-    {
-    }
 }

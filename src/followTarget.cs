@@ -19,6 +19,6 @@ public class followTarget : MonoBehaviour {
 		{
 			transform.rotation=target.transform.rotation;
 		}
-		transform.localPosition=new Vector3(target.transform.localPosition.x,transform.localPosition.y,target.transform.localPosition.z+0);
+		transform.localPosition=new Vector3(target.transform.localPosition.x,transform.localPosition.y,target.transform.localPosition.z);
 	}
 }

@@ -43,7 +43,7 @@ public class touchrace : MonoBehaviour {
 	{		
 		_count--;
 		if(_count>0){
-			_CountDown.text = (_count).ToString();
+			_CountDown.text = _count.ToString();
 		}
 		else if(_count==0){
 			_CountDown.text="GO!";
