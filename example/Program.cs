@@ -1,4 +1,4 @@
-// The start: it does the engine's part, building the levels as their scenes would and playing the player's commands.
+// Does the engine's part: it builds the levels as their scenes would and plays the player's commands.
 using System;
 using System.Collections.Generic;
 using System.Linq;

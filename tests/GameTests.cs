@@ -5,7 +5,7 @@ using static Program;
 using static UnityEngine.GameObject;
 using static UnityEngine.PlayerPrefs;
 
-// The jobs through the example's commands, in one class so that they run one at a time.
+// The game played through the example's commands, in one class so that the tests run one at a time.
 public class GameTests
 {
 	static string Play(params string[] commands)
